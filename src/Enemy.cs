@@ -50,12 +50,12 @@ public class Enemy : MonoBehaviour
         if (health < 17)
         {
             GetComponentInChildren<UnityEngine.UI.Image>().sprite = superHurtBoss;
-            dialogWindow.sprite = secondMessage;
+            dialogWindow.sprite = thirdMessage;
         }
         else if (health < 35)
         {
             GetComponentInChildren<UnityEngine.UI.Image>().sprite = hurtBoss;
-            dialogWindow.sprite = thirdMessage;
+            dialogWindow.sprite = secondMessage;
         }
 
         // Runs every frame while health stays at or below zero, so the end screen and
