@@ -1,6 +1,4 @@
-// Does the Unity editor's part: lays out the menu (scene 0) and the arena (scene 1) and plays frames. Input, a
-// command a line: "H V M N" holds the axes Horizontal at H and Vertical at V (-1, 0 or 1) and mouse button 0 if
-// M is 1 for N frames; "click" clicks the button on screen.
+// Does the Unity editor's part: lays out the menu and the arena and plays typed commands (README names them).
 using System;
 using System.Globalization;
 using System.Linq;
@@ -95,7 +93,7 @@ public static class Program
         endScreen.AddComponent<Button>();
         endScreen.SetActive(false);
         UnityEngine.Object.Destroy(bullet);
-        Add<Bullet>(bullet, ("speed", 10f), ("damage", 5), ("whatIsSolid", new LayerMask { value = 1 << 8 }));
+        Add<Bullet>(bullet, ("speed", 10f), ("lifetime", 2f), ("damage", 5), ("whatIsSolid", new LayerMask { value = 1 << 8 }));
         hero.AddComponent<Animator>();
         hero.AddComponent<Rigidbody2D>();
         hero.AddComponent<BoxCollider2D>();
@@ -134,7 +132,6 @@ public static class Program
 
     private static Sprite Blank(string name) => new Sprite { name = name };
 
-    // Sets serialized fields, private ones included, as a scene's data would.
     private static T Add<T>(GameObject obj, params (string, object)[] fields) where T : Component, new()
     {
         T component = obj.AddComponent<T>();

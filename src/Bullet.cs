@@ -10,6 +10,7 @@ public class Bullet : MonoBehaviour
 
     private void Start()
     {
+        Destroy(gameObject, lifetime);
     }
 
     private void Update()

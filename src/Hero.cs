@@ -76,21 +76,19 @@ public class Hero : MonoBehaviour
             endScreen.SetActive(true);
             damagers.SetActive(false);
             Instance.gameObject.SetActive(false);
-            // A listener is added on each death, so after several deaths the restart button calls
-            // restart more than once per click.
+            endScreen.GetComponentInChildren<UnityEngine.UI.Button>().onClick.RemoveListener(restart);
             endScreen.GetComponentInChildren<UnityEngine.UI.Button>().onClick.AddListener(restart);
         }
     }
 
     public void restart()
     {
-        // Moves the hazard at most one unit toward its start point, not necessarily all the way.
-        Hummer.Instance.transform.position = Vector3.MoveTowards(Hummer.Instance.transform.position,
-            Hummer.Instance.startPoint1, 1f);
+        Hummer.Instance.transform.position = Hummer.Instance.startPoint1;
         endScreen.SetActive(false);
         damagers.SetActive(true);
         Instance.gameObject.SetActive(true);
         lives = 3;
+        State = States.idle;
         // Boss health is reset to 90 here, independent of its value in the scene.
         Enemy.Instance.health = 90;
         Enemy.Instance.GetComponentInChildren<UnityEngine.UI.Image>().sprite = Enemy.Instance.fullBoss;

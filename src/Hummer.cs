@@ -1,4 +1,4 @@
-using System.Threading;
+using System.Collections;
 using UnityEngine;
 
 public class Hummer : Entity
@@ -24,15 +24,13 @@ public class Hummer : Entity
         Instance = this;
     }
 
-    private void Start()
+    private IEnumerator Start()
     {
         isAllyToMove = false;
         cd = 0F;
         startPoint1 = transform.position;
 
-        // Blocks the main thread for delay milliseconds, freezing the whole game, before movement
-        // is allowed.
-        Thread.Sleep(delay);
+        yield return new WaitForSeconds(delay / 1000F);
         isAllyToMove = true;
     }
 
@@ -41,8 +39,7 @@ public class Hummer : Entity
         if (isAllyToMove)
         {
             var curPosition = isMovingToEnd == true ? endPoint : startPoint1;
-            // Step of 0.01 units per frame, so speed depends on frame rate.
-            transform.position = Vector3.MoveTowards(transform.position, curPosition, 0.01F);
+            transform.position = Vector3.MoveTowards(transform.position, curPosition, 0.5F * Time.deltaTime);
 
             // Exact equality works because MoveTowards lands on the target once within one step.
             if (transform.position == curPosition)
@@ -60,8 +57,7 @@ public class Hummer : Entity
         }
         else
         {
-            // Cooldown falls by 0.001 per frame, so 5 takes 5000 frames regardless of frame rate.
-            cd -= 0.001f;
+            cd -= Time.deltaTime;
         }
     }
 

@@ -112,7 +112,7 @@ public class GameTests
         Hero.Instance.GetDamage();
         Hero.Instance.GetDamage();
         Hero.Instance.GetDamage();
-        Assert.Contains("heroActive=True boss=90 portrait=fullBoss dialog=secondMessage hummer=-3.00,-2.00 endScreen=False", Play("click"));
+        Assert.Contains("state=0 hearts=0 heroActive=True boss=90 portrait=fullBoss dialog=secondMessage hummer=-4.00,-2.00 endScreen=False", Play("click"));
         Assert.Contains("hearts=3", Play("0 0 0 1"));
         Assert.True(Hummer.Instance.gameObject.activeInHierarchy);
     }
@@ -120,16 +120,16 @@ public class GameTests
     [Fact]
     public void HummerSwingsAndHurtsTheHeroOncePerCooldown()
     {
-        Assert.Contains("hummer=-3.00,-2.00", Arena("0 0 0 101"));
+        Assert.Contains("hummer=-3.00,-2.00", Arena("0 0 0 112"));
         Hummer.Instance.transform.position = new Vector2(3.995f, -2);
         Assert.Contains("hummer=3.99,-2.00", Play("0 0 0 2"));
         Hero.Instance.transform.position = Hummer.Instance.transform.position;
         Assert.Contains("state=1 hearts=2", Play("0 0 0 1"));
         BoxCollider2D box = Hummer.Instance.GetComponent<BoxCollider2D>();
         Assert.False(box.enabled);
-        Play("0 0 0 4900");
+        Play("0 0 0 240");
         Assert.False(box.enabled);
-        Play("0 0 0 200");
+        Play("0 0 0 20");
         Assert.True(box.enabled);
     }
 

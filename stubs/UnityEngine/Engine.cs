@@ -1,4 +1,5 @@
 // Stands in for the Unity engine's player loop and 2D physics: one call to Frame plays one frame.
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -11,6 +12,7 @@ public static class Engine
     private static readonly HashSet<Behaviour> awoken = new();
     private static readonly HashSet<Behaviour> started = new();
     private static HashSet<(Collider2D, Collider2D)> contacts = new();
+    private static readonly List<IEnumerator> routines = new();
 
     public static List<T> Live<T>() where T : Behaviour => objects.ToList().SelectMany(o => o.components.OfType<T>()).Where(IsLive).ToList();
 
@@ -20,7 +22,18 @@ public static class Engine
     {
         foreach (MonoBehaviour b in behaviours.Where(IsLive))
         {
-            b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(b, args);
+            if (b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(b, args) is IEnumerator routine)
+            {
+                Run(routine);
+            }
+        }
+    }
+
+    internal static void Run(IEnumerator routine)
+    {
+        if (routine.MoveNext())
+        {
+            routines.Add(routine);
         }
     }
 
@@ -48,6 +61,7 @@ public static class Engine
 
         contacts = now;
         Send(behaviours, "Update");
+        routines.RemoveAll(r => !(r.Current is WaitForSeconds w && (w.seconds -= Time.deltaTime) > 0) && !r.MoveNext());
     }
 }
 

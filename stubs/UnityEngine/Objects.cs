@@ -1,4 +1,5 @@
 // Stands in for the Unity engine: the objects, components and services that the game's scripts call.
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -20,7 +21,13 @@ public class Object
         return copy;
     }
 
-    public static void Destroy(GameObject obj) => Engine.objects.Remove(obj);
+    public static void Destroy(GameObject obj, float t = 0) => Engine.Run(Later(obj, t));
+
+    private static IEnumerator Later(GameObject obj, float t)
+    {
+        yield return new WaitForSeconds(t);
+        Engine.objects.Remove(obj);
+    }
 }
 
 public class GameObject : Object
@@ -129,6 +136,11 @@ public class BoxCollider2D : Collider2D
     internal bool Overlaps(Vector2 center, Vector2 otherSize) =>
         System.Math.Abs(transform.position.x - center.x) * 2 < size.x + otherSize.x
         && System.Math.Abs(transform.position.y - center.y) * 2 < size.y + otherSize.y;
+}
+
+public class WaitForSeconds(float seconds)
+{
+    internal float seconds = seconds;
 }
 
 public class Collision2D

@@ -25,6 +25,8 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => calls += call;
 
+        public void RemoveListener(UnityAction call) => calls -= call;
+
         public void Invoke() => calls?.Invoke();
     }
 }
