@@ -15,7 +15,7 @@ public class Hummer : Entity
 
     private bool isMovingToEnd;
 
-    private bool isAllyToMove;
+    private bool isAllowedToMove;
 
     public static Hummer Instance { get; set; }
 
@@ -26,17 +26,17 @@ public class Hummer : Entity
 
     private IEnumerator Start()
     {
-        isAllyToMove = false;
+        isAllowedToMove = false;
         cd = 0F;
         startPoint1 = transform.position;
 
         yield return new WaitForSeconds(delay / 1000F);
-        isAllyToMove = true;
+        isAllowedToMove = true;
     }
 
     private void Move()
     {
-        if (isAllyToMove)
+        if (isAllowedToMove)
         {
             var curPosition = isMovingToEnd == true ? endPoint : startPoint1;
             transform.position = Vector3.MoveTowards(transform.position, curPosition, 0.5F * Time.deltaTime);
