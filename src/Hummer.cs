@@ -49,7 +49,7 @@ public class Hummer : Entity
         }
     }
 
-    private void isDamageActive()
+    private void UpdateCooldown()
     {
         if (cd <= 0)
         {
@@ -64,7 +64,7 @@ public class Hummer : Entity
     private void Update()
     {
         Move();
-        isDamageActive();
+        UpdateCooldown();
     }
 
     private void OnCollisionEnter2D(Collision2D collision)
